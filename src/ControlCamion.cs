@@ -176,9 +176,9 @@ public class ControlCamion : MonoBehaviour
 
 				// OnGUI repeats every frame; the flag limits the best-time check to one pass.
 				if(!guardarTiempo){
-					// GetFloat returns 0 for a missing key, so a time is written only over a
-					// larger stored one.
-					if(tiempoFinal<PlayerPrefs.GetFloat(Application.loadedLevelName)){
+					// A missing key reads as float.MaxValue, so the first time is saved, and later
+					// only a faster one.
+					if(tiempoFinal<PlayerPrefs.GetFloat(Application.loadedLevelName,float.MaxValue)){
 						PlayerPrefs.SetFloat(Application.loadedLevelName,tiempoFinal);
 					}
 					guardarTiempo = true;
@@ -245,7 +245,7 @@ public class ControlCamion : MonoBehaviour
 
 
 				if(!guardarTiempo){
-					if(tiempoFinal<PlayerPrefs.GetFloat(Application.loadedLevelName)){
+					if(tiempoFinal<PlayerPrefs.GetFloat(Application.loadedLevelName,float.MaxValue)){
 						PlayerPrefs.SetFloat(Application.loadedLevelName,tiempoFinal);
 					}
 					guardarTiempo = true;

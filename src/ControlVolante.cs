@@ -48,6 +48,7 @@ public class ControlVolante : MonoBehaviour
 		// both at 1 with giroMaximo 40 gives 20.
 		velocidadGiro = ((InputManager.GetAxis("SteeringWheel0", "Horizontal") + Input.GetAxis("Horizontal"))*giroMaximo/4); 
 		variableCamion.direccionVolante = velocidadGiro;
+		variableVolante.rotAngle = velocidadGiro;
 		
 	}
 

@@ -132,6 +132,7 @@ public class JuegoTests
 		Nivel (1);
 		Jugar ("axis SteeringWheel0 1", "axis Horizontal 0.5", "wait 0.04");
 		Assert.Equal (15, Camion.direccionVolante);
+		Assert.Contains ("turned 15 'texturaVolante'", Dibujado);
 	}
 
 	[Fact]
@@ -144,11 +145,13 @@ public class JuegoTests
 		Assert.DoesNotContain ("texturaPedalAcelerar", Dibujado);
 		Assert.Single (salida.ToString ().Split ('\n'), l => l.StartsWith ("Interstitial"));
 		Assert.Equal (2.52, PlayerPrefs.GetFloat ("tiempoFinal"), 2);
+		Assert.Equal (2.52, PlayerPrefs.GetFloat ("nivelJuego1"), 2);
 
 		Jugar ("click 400 400", "wait 3.1", "enter Meta", "wait 0.04");
 		Assert.Equal ("nivelJuego1", Application.loadedLevelName);
 		Assert.Contains ("'0:03' estiloLetras", Dibujado);
 		Assert.Equal (5.62, PlayerPrefs.GetFloat ("tiempoFinal"), 2);
+		Assert.Equal (2.52, PlayerPrefs.GetFloat ("nivelJuego1"), 2);
 
 		Jugar ("click 520 400");
 		Assert.Equal ("nivelJuego2", Application.loadedLevelName);
