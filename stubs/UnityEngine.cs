@@ -25,13 +25,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 
-		public Vector3 (float x, float y, float z)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-		}
-
 		public static Vector3 zero => new Vector3 ();
 	}
 

@@ -18,10 +18,13 @@ public class JuegoTests
 		Input.axes.Clear ();
 		InputManager.axes.Clear ();
 		System.Console.SetOut (salida);
+		Engine.scene.Clear ();
 		Inicio.Arrancar ();
 	}
 
 	static void Jugar (params string[] comandos) => comandos.ToList ().ForEach (Inicio.Comando);
+
+	string[] Impreso => salida.ToString ().Split ('\n');
 
 	static string Dibujado => string.Join ("\n", GUI.drawn);
 
@@ -143,7 +146,7 @@ public class JuegoTests
 		Assert.Contains ("'fondoGanar'", Dibujado);
 		Assert.Contains ("'0:02' estiloLetras", Dibujado);
 		Assert.DoesNotContain ("texturaPedalAcelerar", Dibujado);
-		Assert.Single (salida.ToString ().Split ('\n'), l => l.StartsWith ("Interstitial"));
+		Assert.Single (Impreso, l => l.StartsWith ("Interstitial"));
 		Assert.Equal (2.52, PlayerPrefs.GetFloat ("tiempoFinal"), 2);
 		Assert.Equal (2.52, PlayerPrefs.GetFloat ("nivelJuego1"), 2);
 
@@ -185,14 +188,14 @@ public class JuegoTests
 		Assert.Contains ("'fondoGameOverEs'", Dibujado);
 		Assert.DoesNotContain ("fondoGanar", Dibujado);
 		Assert.DoesNotContain ("texturaPedalAcelerar", Dibujado);
-		Assert.Single (salida.ToString ().Split ('\n'), l => l.StartsWith ("Interstitial"));
+		Assert.Single (Impreso, l => l.StartsWith ("Interstitial"));
 		Assert.Equal (0, PlayerPrefs.GetFloat ("tiempoFinal"));
 
 		Jugar ("click 470 400", "wait 0.5");
 		Assert.Contains ("'iconoCargando'", Dibujado);
-		Assert.Single (salida.ToString ().Split ('\n'), l => l == "Scene loaded: nivelJuego1");
+		Assert.Single (Impreso, l => l == "Scene loaded: nivelJuego1");
 		Jugar ("wait 0.6");
-		Assert.Equal (2, salida.ToString ().Split ('\n').Count (l => l == "Scene loaded: nivelJuego1"));
+		Assert.Equal (2, Impreso.Count (l => l == "Scene loaded: nivelJuego1"));
 
 		Jugar ("wait 0.04", "enter Meta", "send Car GameOver", "wait 0.04");
 		Assert.Contains ("'fondoGanar'", Dibujado);
@@ -208,11 +211,11 @@ public class JuegoTests
 	{
 		Nivel (1);
 		GameObject cargador = GameObject.Find ("VehicleLoader");
-		Object.Instantiate (cargador, new Vector3 (5, 0, 7), Quaternion.identity);
+		Object.Instantiate (cargador, new Vector3 { x = 5, z = 7 }, Quaternion.identity);
 		Assert.Single (Engine.scene, o => o.name == "Car");
 
 		Object.Destroy (GameObject.Find ("Car"));
-		Object.Instantiate (cargador, new Vector3 (5, 0, 7), Quaternion.identity);
+		Object.Instantiate (cargador, new Vector3 { x = 5, z = 7 }, Quaternion.identity);
 		Assert.Equal (7, GameObject.Find ("Car").transform.position.z);
 	}
 }
