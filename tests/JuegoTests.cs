@@ -38,6 +38,16 @@ public class JuegoTests
 		Jugar ("wait 0.04");
 	}
 
+	/// <summary>
+	/// The end screen of a level: its background, one interstitial asked for, the pedals removed.
+	/// </summary>
+	void PantallaFinal (string fondo)
+	{
+		Assert.Contains ("'" + fondo + "'", Dibujado);
+		Assert.Single (Impreso, l => l.StartsWith ("Interstitial"));
+		Assert.DoesNotContain ("texturaPedalAcelerar", Dibujado);
+	}
+
 	[Fact]
 	public void ArbitroGuardarAbreElSiguienteNivelSumaElTiempoYDaElRank ()
 	{
@@ -143,10 +153,8 @@ public class JuegoTests
 	{
 		Nivel (1);
 		Jugar ("wait 2.5", "enter Meta", "wait 0.04");
-		Assert.Contains ("'fondoGanar'", Dibujado);
+		PantallaFinal ("fondoGanar");
 		Assert.Contains ("'0:02' estiloLetras", Dibujado);
-		Assert.DoesNotContain ("texturaPedalAcelerar", Dibujado);
-		Assert.Single (Impreso, l => l.StartsWith ("Interstitial"));
 		Assert.Equal (2.52, PlayerPrefs.GetFloat ("tiempoFinal"), 2);
 		Assert.Equal (2.52, PlayerPrefs.GetFloat ("nivelJuego1"), 2);
 
@@ -185,10 +193,8 @@ public class JuegoTests
 	{
 		Nivel (1);
 		Jugar ("send Car GameOver", "enter Meta", "wait 0.04");
-		Assert.Contains ("'fondoGameOverEs'", Dibujado);
+		PantallaFinal ("fondoGameOverEs");
 		Assert.DoesNotContain ("fondoGanar", Dibujado);
-		Assert.DoesNotContain ("texturaPedalAcelerar", Dibujado);
-		Assert.Single (Impreso, l => l.StartsWith ("Interstitial"));
 		Assert.Equal (0, PlayerPrefs.GetFloat ("tiempoFinal"));
 
 		Jugar ("click 470 400", "wait 0.5");
