@@ -51,7 +51,7 @@ public class ControlCamion : MonoBehaviour
 
 	void Start ()
 	{
-		transform.rotation = Quaternion.Euler (transform.rotation.x, rotacionEnY, transform.rotation.z);
+		transform.rotation = Quaternion.Euler (transform.eulerAngles.x, rotacionEnY, transform.eulerAngles.z);
 		// Needs an object named ArbitroGuardar, or Start throws. The static fields are shared by
 		// every instance.
 		objetoArbitro = GameObject.Find ("ArbitroGuardar");
@@ -117,7 +117,9 @@ public class ControlCamion : MonoBehaviour
 				} else {
 					GUI.DrawTexture (new Rect (0, 0, 800, 640), iconoCargandoEn);
 				}
-				tiempoInvocar += (1 * Time.deltaTime);
+				if (Event.current.type == EventType.Repaint) {
+					tiempoInvocar += (1 * Time.deltaTime);
+				}
 			
 				// invocadoReal stops LoadLevel from being called again on later passes.
 				if (tiempoInvocar > 1.0f && !invocadoReal) {
@@ -131,7 +133,7 @@ public class ControlCamion : MonoBehaviour
 			// Level 21 gets its own screen with no next button, plus the total time and rank.
 			if(numeroNivel!=21){
 
-				if (PlayerPrefs.GetInt ("IdiomaSeleccionado") == 0) {
+				if (PlayerPrefs.GetInt ("IdiomaSeleccionado") == 1) {
 					GUI.DrawTexture (new Rect (0, 0, 800, 640), fondoGanar);
 				} else {
 					GUI.DrawTexture (new Rect (0, 0, 800, 640), fondoGanarEs);

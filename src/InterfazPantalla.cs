@@ -91,7 +91,9 @@ public class InterfazPantalla : MonoBehaviour
 		GUI.Label (recoverFreno,texturaVacia,texturaPedalFreno);
 
 
-		// Pedals read raw touches instead of GUI.Button so they act while held and together.
+		// Pedals read raw touches instead of GUI.Button so they act while held and together, in the
+		// Repaint event only, which comes once a frame, so the speed changes once a frame.
+		if(Event.current.type == EventType.Repaint)
 		foreach(Touch touch in Input.touches){
 			// Touches are in pixels from the bottom-left; this maps them to design units from the
 			// top-left. Example: on 1600x1280, a touch at (1500,200) becomes (750,540), inside the
@@ -125,7 +127,7 @@ public class InterfazPantalla : MonoBehaviour
 					}
 				}
 
-				// While held this is reset to 0.1 every event, so the 0.3 limit below is reached
+				// While held this is reset to 0.1 every frame, so the 0.3 limit below is reached
 				// only about 0.2 s after release.
 				tiempoReiniciarAcelerador = 0.1f; //hacemos que se active el reinicio del botón
 				reiniciarAcelerador = false; //nos aseguramos de que el reinicio de la textura no se va a realizar
@@ -177,7 +179,7 @@ public class InterfazPantalla : MonoBehaviour
 			reiniciarAcelerador = false;
 		}
 
-		if(tiempoReiniciarAcelerador>0){
+		if(tiempoReiniciarAcelerador>0 && Event.current.type == EventType.Repaint){
 			tiempoReiniciarAcelerador+=1* Time.deltaTime;
 		}
 		if(tiempoReiniciarAcelerador>=0.3f){ 
@@ -193,7 +195,7 @@ public class InterfazPantalla : MonoBehaviour
 			reiniciarFreno = false;
 		}
 		
-		if(tiempoReiniciarFreno>0){
+		if(tiempoReiniciarFreno>0 && Event.current.type == EventType.Repaint){
 			tiempoReiniciarFreno+=1* Time.deltaTime;
 		}
 		if(tiempoReiniciarFreno>=0.3f){ 

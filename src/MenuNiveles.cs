@@ -90,7 +90,9 @@ public class MenuNiveles : MonoBehaviour
 				GUI.DrawTexture(new Rect(0,0,800,640), iconoCargandoEn);
 			}
 			
-			tiempoInvocar += (1 * Time.deltaTime);
+			if(Event.current.type == EventType.Repaint){
+				tiempoInvocar += (1 * Time.deltaTime);
+			}
 			
 			// invocadoReal stops a second LoadLevel while the load is pending.
 			if(tiempoInvocar>1.0f && !invocadoReal){

@@ -125,6 +125,20 @@ namespace UnityEngine
 	{
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.identity;
+
+		/// <summary>
+		/// The rotation as degrees from 0 to 360, the angles that Quaternion.Euler takes.
+		/// </summary>
+		public Vector3 eulerAngles {
+			get {
+				Quaternion q = rotation;
+				double r = 180 / Math.PI;
+				double x = Math.Asin (Math.Clamp (2 * (q.w * q.x - q.y * q.z), -1, 1)) * r;
+				double y = Math.Atan2 (2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y)) * r;
+				double z = Math.Atan2 (2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z)) * r;
+				return new Vector3 { x = (float)((x + 360) % 360), y = (float)((y + 360) % 360), z = (float)((z + 360) % 360) };
+			}
+		}
 	}
 
 	/// <summary>
@@ -192,7 +206,8 @@ namespace UnityEngine
 		public static List<GameObject> scene = new List<GameObject> ();
 
 		/// <summary>
-		/// Start for new scripts, then every Update, then every OnGUI; a requested scene loads after.
+		/// Start for new scripts, then every Update, then every OnGUI, as Unity calls it: a Layout
+		/// event, a MouseUp when a click is waiting, and a Repaint; a requested scene loads after.
 		/// </summary>
 		public static void Frame ()
 		{
@@ -204,9 +219,14 @@ namespace UnityEngine
 			scripts.ForEach (s => s.Enviar ("Update"));
 			GUI.drawn.Clear ();
 			foreach (Component script in scripts) {
-				GUI.matrix = Matrix4x4.identity;
-				GUI.skin = null;
-				script.Enviar ("OnGUI");
+				foreach (EventType tipo in new[] { EventType.Layout, EventType.MouseUp, EventType.Repaint }) {
+					if (tipo != EventType.MouseUp || GUI.click.HasValue) {
+						Event.current = new Event { type = tipo };
+						GUI.matrix = Matrix4x4.identity;
+						GUI.skin = null;
+						script.Enviar ("OnGUI");
+					}
+				}
 			}
 			GUI.click = null;
 			Application.LoadPending ();
@@ -259,6 +279,19 @@ namespace UnityEngine
 		public GUIStyleState normal = new GUIStyleState ();
 	}
 
+	public enum EventType
+	{
+		MouseUp,
+		Repaint,
+		Layout
+	}
+
+	public class Event
+	{
+		public static Event current;
+		public EventType type;
+	}
+
 	public static class GUI
 	{
 		public static Matrix4x4 matrix = Matrix4x4.identity;
@@ -285,8 +318,8 @@ namespace UnityEngine
 		public static bool Button (Rect r, Texture2D imagen, GUIStyle estilo) => Dibujar ("Button", r, imagen?.name, estilo);
 
 		/// <summary>
-		/// Records the draw with its rect on screen; true when the click falls in it, and the first
-		/// button that it falls in takes it.
+		/// Records the draw with its rect on screen in a Repaint; in a MouseUp, true when the click falls
+		/// in it, and the first button that it falls in takes it.
 		/// </summary>
 		static bool Dibujar (string tipo, Rect r, string contenido, GUIStyle estilo)
 		{
@@ -294,9 +327,11 @@ namespace UnityEngine
 			Rect pantalla = new Rect (matrix.m00 * x + matrix.m01 * y + matrix.m03, matrix.m10 * x + matrix.m11 * y + matrix.m13,
 				r.width * MathF.Sqrt (matrix.m00 * matrix.m00 + matrix.m10 * matrix.m10), r.height * MathF.Sqrt (matrix.m01 * matrix.m01 + matrix.m11 * matrix.m11));
 			float giro = MathF.Atan2 (matrix.m10, matrix.m00) * 180 / MathF.PI;
-			drawn.Add (string.Format ("{0} ({1:0.#},{2:0.#} {3:0.#}x{4:0.#}){5} '{6}' {7} {8}", tipo, pantalla.x, pantalla.y, pantalla.width, pantalla.height,
-				giro == 0 ? "" : string.Format (" turned {0:0.#}", giro), contenido, estilo?.name ?? skin?.name ?? "-", estilo?.normal.background?.name ?? "-"));
-			bool pulsado = tipo == "Button" && click.HasValue && pantalla.Contains (click.Value);
+			if (Event.current.type == EventType.Repaint) {
+				drawn.Add (string.Format ("{0} ({1:0.#},{2:0.#} {3:0.#}x{4:0.#}){5} '{6}' {7} {8}", tipo, pantalla.x, pantalla.y, pantalla.width, pantalla.height,
+					giro == 0 ? "" : string.Format (" turned {0:0.#}", giro), contenido, estilo?.name ?? skin?.name ?? "-", estilo?.normal.background?.name ?? "-"));
+			}
+			bool pulsado = tipo == "Button" && Event.current.type == EventType.MouseUp && click.HasValue && pantalla.Contains (click.Value);
 			if (pulsado) {
 				click = null;
 			}

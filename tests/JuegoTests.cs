@@ -153,7 +153,7 @@ public class JuegoTests
 	{
 		Nivel (1);
 		Jugar ("wait 2.5", "enter Meta", "wait 0.04");
-		PantallaFinal ("fondoGanar");
+		PantallaFinal ("fondoGanarEs");
 		Assert.Contains ("'0:02' estiloLetras", Dibujado);
 		Assert.Equal (2.52, PlayerPrefs.GetFloat ("tiempoFinal"), 2);
 		Assert.Equal (2.52, PlayerPrefs.GetFloat ("nivelJuego1"), 2);
@@ -204,7 +204,7 @@ public class JuegoTests
 		Assert.Equal (2, Impreso.Count (l => l == "Scene loaded: nivelJuego1"));
 
 		Jugar ("wait 0.04", "enter Meta", "send Car GameOver", "wait 0.04");
-		Assert.Contains ("'fondoGanar'", Dibujado);
+		Assert.Contains ("'fondoGanarEs'", Dibujado);
 		Assert.DoesNotContain ("fondoGameOver", Dibujado);
 
 		Nivel (2);
