@@ -278,7 +278,7 @@ public class ControlCamion : MonoBehaviour
 
 	public void GanarNivel ()
 	{
-		if(!finalJuego){
+		if(!finalJuego && !juegoGanado){
 
 			juegoGanado = true;
 

@@ -152,7 +152,7 @@ public class JuegoTests
 	public void LaMetaGanaElNivelYGuardaElProgreso ()
 	{
 		Nivel (1);
-		Jugar ("wait 2.5", "enter Meta", "wait 0.04");
+		Jugar ("wait 2.5", "enter Meta", "wait 0.04", "enter Meta");
 		PantallaFinal ("fondoGanarEs");
 		Assert.Contains ("'0:02' estiloLetras", Dibujado);
 		Assert.Equal (2.52, PlayerPrefs.GetFloat ("tiempoFinal"), 2);
