@@ -90,13 +90,13 @@ public class ControlCamion : MonoBehaviour
 
 
 
-			Rect recoverCasa = new Rect (265, 360, 102, 78);
-			Rect recoverReinicio = new Rect (420, 360, 103, 82);
+			Rect coordenadasCasa = new Rect (265, 360, 102, 78);
+			Rect coordenadasReinicio = new Rect (420, 360, 103, 82);
 
 			//------
 
-			GUI.DrawTexture (recoverCasa, botonCasa);
-			if (GUI.Button (recoverCasa, " ", estiloEnBlanco)) 
+			GUI.DrawTexture (coordenadasCasa, botonCasa);
+			if (GUI.Button (coordenadasCasa, " ", estiloEnBlanco)) 
 			{
 				Application.LoadLevel ("menuPrincipal");
 			}
@@ -104,8 +104,8 @@ public class ControlCamion : MonoBehaviour
 			//------
 
 
-			GUI.DrawTexture (recoverReinicio, botonReiniciar);
-			if (GUI.Button (recoverReinicio, " ", estiloEnBlanco)) 
+			GUI.DrawTexture (coordenadasReinicio, botonReiniciar);
+			if (GUI.Button (coordenadasReinicio, " ", estiloEnBlanco)) 
 			{
 				// Deferred so the loading image shows for about a second before the reload.
 				nivelInvocado = true;
@@ -140,28 +140,28 @@ public class ControlCamion : MonoBehaviour
 				}
 			
 
-				Rect recoverCasa = new Rect (230, 360, 100, 90);
-				Rect recoverReinicio = new Rect (350, 360, 100, 100);
-				Rect recoverSiguiente = new Rect (470, 360, 100, 100);
+				Rect coordenadasCasa = new Rect (230, 360, 100, 90);
+				Rect coordenadasReinicio = new Rect (350, 360, 100, 100);
+				Rect coordenadasSiguiente = new Rect (470, 360, 100, 100);
 
 
 
 				//------
 
-				GUI.DrawTexture (recoverCasa, botonCasa);
-				if (GUI.Button (recoverCasa, " ", estiloEnBlanco)) 
+				GUI.DrawTexture (coordenadasCasa, botonCasa);
+				if (GUI.Button (coordenadasCasa, " ", estiloEnBlanco)) 
 				{
 					Application.LoadLevel ("menuPrincipal");
 				}
 
-				GUI.DrawTexture (recoverReinicio, botonReiniciar);
-				if (GUI.Button (recoverReinicio, " ", estiloEnBlanco)) 
+				GUI.DrawTexture (coordenadasReinicio, botonReiniciar);
+				if (GUI.Button (coordenadasReinicio, " ", estiloEnBlanco)) 
 				{
 					Application.LoadLevel (Application.loadedLevel);
 				}
 
-				GUI.DrawTexture (recoverSiguiente, botonContinuar);
-				if (GUI.Button (recoverSiguiente, " ", estiloEnBlanco)) 
+				GUI.DrawTexture (coordenadasSiguiente, botonContinuar);
+				if (GUI.Button (coordenadasSiguiente, " ", estiloEnBlanco)) 
 				{
 					// Relies on the next level following this one in the build order.
 					Application.LoadLevel (Application.loadedLevel + 1);

@@ -83,12 +83,12 @@ public class InterfazPantalla : MonoBehaviour
 
 
 		//botones pedales
-		Rect recoverAcelerador= new Rect (720, 450, 65, 180);
-		Rect recoverCajaCambios = new Rect (690, 280, 100, 140);
-		Rect recoverFreno = new Rect (590, 545, 125, 75);
+		Rect coordenadasAcelerador= new Rect (720, 450, 65, 180);
+		Rect coordenadasCajaCambios = new Rect (690, 280, 100, 140);
+		Rect coordenadasFreno = new Rect (590, 545, 125, 75);
 
-		GUI.Label ( recoverAcelerador,texturaVacia,texturaPedalAcelerar);
-		GUI.Label (recoverFreno,texturaVacia,texturaPedalFreno);
+		GUI.Label ( coordenadasAcelerador,texturaVacia,texturaPedalAcelerar);
+		GUI.Label (coordenadasFreno,texturaVacia,texturaPedalFreno);
 
 
 		// Pedals read raw touches instead of GUI.Button so they act while held and together, in the
@@ -100,7 +100,7 @@ public class InterfazPantalla : MonoBehaviour
 			// accelerator.
 			Vector2 tap = new Vector2(touch.position.x  / escala.x,originalHeight - touch.position.y / escala.y);
 
-			if(recoverAcelerador.Contains(tap)){
+			if(coordenadasAcelerador.Contains(tap)){
 				texturaPedalAcelerar.normal.background = texturaAceleradorMediano;
 				//solo si la caja de cambios esta en posicion de adelante
 				if(posicionCajaCambios == 0){
@@ -137,7 +137,7 @@ public class InterfazPantalla : MonoBehaviour
 
 		
 
-			if(recoverFreno.Contains(tap)){
+			if(coordenadasFreno.Contains(tap)){
 				texturaPedalFreno.normal.background = texturaFrenoMediano;
 				//solo si la caja de cambios esta en posicion de adelante
 				if(posicionCajaCambios == 0){
@@ -159,10 +159,10 @@ public class InterfazPantalla : MonoBehaviour
 		}//for each de los touches
 
 
-		GUI.Label ( recoverCajaCambios,texturaVacia,texturaCajaCambios);
+		GUI.Label ( coordenadasCajaCambios,texturaVacia,texturaCajaCambios);
 
 		// A tap toggles between 0 and 1, and the image follows the value.
-		if(GUI.Button(recoverCajaCambios,"")){//han pulsado
+		if(GUI.Button(coordenadasCajaCambios,"")){//han pulsado
 			if(posicionCajaCambios == 0){ //esta delante y se pone para atras
 				texturaCajaCambios.normal.background = texturaCajaCambiosAtrasImagen;
 				posicionCajaCambios = 1;
