@@ -59,22 +59,22 @@ public class MenuNiveles : MonoBehaviour
 				// Seven per row: 0-6, 7-13, 14-20. Example: i=9 sits in the second row, third
 				// column, at (274,305).
 				int altura = 0;
-				int numeroPositivo =i;
+				int columna =i;
 
 				if(i >= 7){
 					altura = 105;
-					numeroPositivo = i-7;
+					columna = i-7;
 				}
 
 				if(i >= 14){
 					altura = 210;
-					numeroPositivo = i-14;
+					columna = i-14;
 				}
 			
 				// 0 marks a locked level; its padlock button ignores clicks.
 				if(controlArbitro.lecturaNiveles[i] == 0){
-					GUI.Button(new Rect(100 + (numeroPositivo * 87),200 + altura,80,80), " ", estiloCandado);
-				}else if (GUI.Button(new Rect(100 + (numeroPositivo * 87),200 + altura,80,80), " ", estilosNiveles[i])){
+					GUI.Button(new Rect(100 + (columna * 87),200 + altura,80,80), " ", estiloCandado);
+				}else if (GUI.Button(new Rect(100 + (columna * 87),200 + altura,80,80), " ", estilosNiveles[i])){
 					nivelInvocado = true;
 					cadenaInvocar = "nivelJuego" + (i+1);
 				}
