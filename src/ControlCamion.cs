@@ -196,12 +196,12 @@ public class ControlCamion : MonoBehaviour
 					Application.LoadLevel ("menuPrincipal");
 				}
 
-				int minutox = (int)(tiempoFinal / 60);
-				int segundox = (int)(tiempoFinal % 60);
-				if (segundox < 10) {
-					GUI.Label (new Rect (395, 275, 150, 70), "" + minutox + ":0" + segundox, estiloLetras);
+				int minuto = (int)(tiempoFinal / 60);
+				int segundo = (int)(tiempoFinal % 60);
+				if (segundo < 10) {
+					GUI.Label (new Rect (395, 275, 150, 70), "" + minuto + ":0" + segundo, estiloLetras);
 				} else {
-					GUI.Label (new Rect (395, 275, 150, 70), "" + minutox + ":" + segundox, estiloLetras);
+					GUI.Label (new Rect (395, 275, 150, 70), "" + minuto + ":" + segundo, estiloLetras);
 				}
 
 
