@@ -30,7 +30,7 @@ public class InterfazPantalla : MonoBehaviour
 	public GUIStyle texturaCajaCambios;
 
 
-	private bool cajaCambiosDipsonible;
+	private bool cajaCambiosDisponible;
 
 	private static GameObject objetoCamion;
 	private static JControlledCar variableCamion;
